@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no behaviour.
+/// </summary>
+public class Highscore : MonoBehaviour {
+	public Highscore(){
+	}
+
+	// Use this for initialization
+	private void Start () {
+	}
+	
+	// Update is called once per frame
+	private void Update () {
+	
+	}
+}
