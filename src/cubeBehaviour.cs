@@ -51,6 +51,13 @@ public class cubeBehaviour : MonoBehaviour {
 				
 			randomPotato();
 			globalVars.activeCubes--;
+			if (renderer.material.color == globalVars.yellow) {
+				globalVars.yellowActive--;
+			} else if (renderer.material.color == globalVars.green) {
+				globalVars.greenActive--;
+			} else if (renderer.material.color == globalVars.blue) {
+				globalVars.blueActive--;
+			}
 			Destroy (gameObject);
 		}
 	}

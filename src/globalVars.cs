@@ -153,7 +153,7 @@ public class globalVars : MonoBehaviour {
 	/// Spawns a cube of the active color whenever none of that color is counted, so the player
 	/// always has a target.
 	/// </summary>
-	private void colorMix() { //hard coded because objects are not destroyed at the end of level
+	private void colorMix() {
 		if (activeColor == yellow && yellowActive == 0){
 			print ("yelloooo");
 			spawnYellow = true;
@@ -202,6 +202,9 @@ public class globalVars : MonoBehaviour {
 		levelScore = 0;
 		cubeActive = false;
 		activeCubes = 0;
+		yellowActive = 0;
+		greenActive = 0;
+		blueActive = 0;
 		countdownRun = false;
 		countDownTime = 60;
 		potatoCount = 0;
