@@ -60,9 +60,10 @@ public class End : MonoBehaviour {
 	private void Update () {
 		
 		if (Input.GetKeyDown ("return") || Input.GetKeyDown("space")) {
-			// Enter raises the difficulty even after a loss, so a retry is played one level
-			// harder.
-			globalVars.levelDifficulty++;
+			// Only a won level is followed by a harder one; after a loss the same level is retried.
+			if (globalVars.levelWon) {
+				globalVars.levelDifficulty++;
+			}
 			Application.LoadLevel ("Game");
 		}
 		if (Input.GetKeyDown ("escape")) {
