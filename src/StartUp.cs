@@ -29,7 +29,7 @@ public class StartUp : MonoBehaviour {
 		GUI.skin.label.fontSize = 24;
 		
 		// Potato points here must be kept in step with potatoBehaviour, which adds 25.
-		string tempLabel2 = "MOVEMENT\n Move the red cube with WASD or use the arrow keys.\n\nSCORING\nPickup cubes of the currently active color (=topbar color) to score.\nBeware of differently colored cubes!\nThe smaller the cubes, the higher their worth.\n\nPotatoes count 50 points!\n\n New cubes only spawn on correct hits, although potatoes may spawn on any hit.\n\nGOAL\nTry to reach the target score within the time limit.\n Press Enter or Space to start.";
+		string tempLabel2 = "MOVEMENT\n Move the red cube with WASD or use the arrow keys.\n\nSCORING\nPickup cubes of the currently active color (=topbar color) to score.\nBeware of differently colored cubes!\nThe smaller the cubes, the higher their worth.\n\nPotatoes count 25 points!\n\n New cubes only spawn on correct hits, although potatoes may spawn on any hit.\n\nGOAL\nTry to reach the target score within the time limit.\n Press Enter or Space to start.";
 		GUI.Label (new Rect (50f, 100f, Screen.width-100, 500f), tempLabel2);
 		
 		
@@ -38,7 +38,7 @@ public class StartUp : MonoBehaviour {
 	
 	private void Start () {
 		// Only this screen resets these values; the end screen's Enter keeps them and advances the
-		// level.
+		// level after a win.
 		globalVars.levelDifficulty = 1;
 		globalVars.totalScore = 0;
 	}
