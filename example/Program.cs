@@ -59,18 +59,25 @@ public static class Program {
 	public static void Main() {
 		DefineScenes();
 		Host.Load("Start");
+		Host.Run(1);
+		Show();
 		string line;
 		while (!Host.quit && (line = Console.ReadLine()) != null) {
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			int frames = words.Length > 0 && int.TryParse(words[^1], out int n) ? n : 1;
 			Host.Run(frames, words.Where(w => !int.TryParse(w, out _)).ToArray());
-			Console.WriteLine($"== {Application.loadedLevelName} {Time.timeSinceLevelLoad:0.00}s");
-			foreach (Drawn d in Host.drawn)
-				Console.WriteLine($"{d.kind} {Name(d.color)} [{d.style}] {d.text}");
-			foreach (GameObject o in Host.objects.Where(o => o.GetComponent<Renderer>() != null))
-				Console.WriteLine($"{o.name} {Name(o.GetComponent<Renderer>().material.color)} at {o.transform.position} size {o.transform.localScale}");
+			Show();
 		}
 		if (Host.quit) Console.WriteLine("== quit");
+	}
+
+	/// <summary>Prints the last frame as text.</summary>
+	static void Show() {
+		Console.WriteLine($"== {Application.loadedLevelName} {Time.timeSinceLevelLoad:0.00}s");
+		foreach (Drawn d in Host.drawn)
+			Console.WriteLine($"{d.kind} {Name(d.color)} [{d.style}] {d.text}");
+		foreach (GameObject o in Host.objects.Where(o => o.GetComponent<Renderer>() != null))
+			Console.WriteLine($"{o.name} {Name(o.GetComponent<Renderer>().material.color)} at {o.transform.position} size {o.transform.localScale}");
 	}
 
 	static string Name(Color c) => c == Color.yellow ? "yellow" : c == Color.green ? "green" : c == globalVars.blue ? "blue"
