@@ -168,9 +168,9 @@ namespace UnityEngine {
 		public override string ToString() => $"RGBA({r}, {g}, {b}, {a})";
 	}
 
+	/// <summary>Where a GUI call draws; the recorded frame keeps only what is drawn, not where.</summary>
 	public struct Rect {
-		public float x, y, width, height;
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public Rect(float x, float y, float width, float height) { }
 	}
 
 	public static class Mathf {
