@@ -129,9 +129,8 @@ public class cubeBehaviour : MonoBehaviour {
 		int rnd = Mathf.FloorToInt(Random.Range(1,globalVars.potatoChance));
 		if (rnd==1) {
 			placeRandomly(1,4,potato);
-		
+			globalVars.potatoesSpawned ++;
 		}
-		globalVars.potatoesSpawned ++;
 		
 	}
 }
