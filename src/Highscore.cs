@@ -4,9 +4,6 @@ using UnityEngine;
 /// Empty component with no behaviour.
 /// </summary>
 public class Highscore : MonoBehaviour {
-	public Highscore(){
-	}
-
 	// Use this for initialization
 	private void Start () {
 	}

@@ -4,6 +4,4 @@ using UnityEngine;
 /// Empty component with no behaviour.
 /// </summary>
 public class borderCreation : MonoBehaviour {
-    public borderCreation(){
-	}
 }
