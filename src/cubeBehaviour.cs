@@ -25,7 +25,7 @@ public class cubeBehaviour : MonoBehaviour {
 				globalVars.colorBalance = false;
 				}
 		 	// Random.Range with ints excludes the upper bound, so 0 to 7 extra cubes.
-		 	int rnd = Mathf.FloorToInt(Random.Range(0, 8));	
+		 	int rnd = Random.Range(0, 8);	
 			// Size is read from the rendered bounds, so it must stay in 1..4 for the score below
 			// to be positive.
 			int sizeOfCol = Mathf.FloorToInt(renderer.bounds.size.x);	
@@ -84,7 +84,7 @@ public class cubeBehaviour : MonoBehaviour {
 			
 			Transform newObject = Instantiate(objectType, cubePos, Quaternion.identity) as Transform;
 			// Int Range gives 1..4, then scaled by sizeMod; potatoes use 4, so 4..16.
-			int randomSize = Mathf.FloorToInt(Random.Range(1,5) * sizeMod);
+			int randomSize = Random.Range(1,5) * sizeMod;
 			newObject.transform.localScale = new Vector3(randomSize, randomSize, randomSize);
 			i++;
 		}
@@ -97,7 +97,7 @@ public class cubeBehaviour : MonoBehaviour {
 	/// next cube is random again.
 	/// </summary>
 	private void randomColor(){
-		int randomCol = Mathf.FloorToInt(Random.Range(1,4));
+		int randomCol = Random.Range(1,4);
 		if(globalVars.spawnYellow) {
 			randomCol = 1;
 			print ("col changed to yell");
@@ -126,7 +126,7 @@ public class cubeBehaviour : MonoBehaviour {
 	
 	private void randomPotato() {
 		// With int Range the chance of 1 is 1 in (potatoChance-1); potatoChance must be above 1.
-		int rnd = Mathf.FloorToInt(Random.Range(1,globalVars.potatoChance));
+		int rnd = Random.Range(1,globalVars.potatoChance);
 		if (rnd==1) {
 			placeRandomly(1,4,potato);
 			globalVars.potatoesSpawned ++;

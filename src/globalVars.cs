@@ -99,7 +99,7 @@ public class globalVars : MonoBehaviour {
 	
 	
 	private void randomColor() {
-			int randomCol = Mathf.FloorToInt(Random.Range(1,4));
+			int randomCol = Random.Range(1,4);
 			Color oldColor = activeColor;
 			Color newColor = Color.white;
 			if (randomCol == 1) {
@@ -240,7 +240,7 @@ public class globalVars : MonoBehaviour {
 			Vector3 cubePos = new Vector3 (x,y,z);
 			
 			Transform newObject = Instantiate(objectType, cubePos, Quaternion.identity) as Transform;
-			int randomSize = Mathf.FloorToInt(Random.Range(1,5) * sizeMod);
+			int randomSize = Random.Range(1,5) * sizeMod;
 			newObject.transform.localScale = new Vector3(randomSize, randomSize, randomSize);
 			i++;
 		}
