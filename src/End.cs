@@ -28,9 +28,7 @@ public class End : MonoBehaviour {
 		
 		GUI.Box (new Rect (0f, Screen.height-14, Screen.width, 14f), string.Empty);
 		
-		string tempLabel = "Cubecatcher Endscreen";
-		
-		GUI.Label (new Rect (Screen.width*0.5f-250, 2f, 500f, GUI.skin.label.fontSize+2), tempLabel);
+		GUI.Label (new Rect (Screen.width*0.5f-250, 2f, 500f, GUI.skin.label.fontSize+2), "Cubecatcher Endscreen");
 		
 		// The skin is switched after the title is drawn, so the font size below applies to the
 		// menu skin only.

@@ -20,15 +20,14 @@ public class GUIScript : MonoBehaviour {
         GUI.Label (new Rect (Screen.width*0.5f-250, 2, 100, GUI.skin.label.fontSize+2),globalVars.targetScore.ToString());
 		GUI.Label (new Rect (Screen.width*0.5f-50, 2, 100, GUI.skin.label.fontSize+2),globalVars.playerScore.ToString());
 		
-		// Rounded up, so the display shows 1 until the time actually reaches zero; 0.2 seconds
-		// left shows as 1.
-		string tempString = Mathf.CeilToInt(globalVars.countdown).ToString();
 		// The timer turns red from 5 seconds down.
 		if(Mathf.CeilToInt(globalVars.countdown) <= 5) {
 			GUI.color = Color.red;
 		}
 		
-		GUI.Label (new Rect (Screen.width*0.5f+75, 2, 100, GUI.skin.label.fontSize+2),tempString);
+		// Rounded up, so the display shows 1 until the time actually reaches zero; 0.2 seconds
+		// left shows as 1.
+		GUI.Label (new Rect (Screen.width*0.5f+75, 2, 100, GUI.skin.label.fontSize+2),Mathf.CeilToInt(globalVars.countdown).ToString());
 		
 		// The captions use the "Label2" style, which the skin must define.
 		GUI.color = Color.black;

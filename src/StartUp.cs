@@ -21,16 +21,13 @@ public class StartUp : MonoBehaviour {
 		GUI.Box (new Rect (0f, Screen.height-14, Screen.width, 14f), string.Empty);
 		
 		// Title shows the static version number from globalVars.
-		string tempLabel = "Cubecatcher v" + globalVars.versionNumber;
-		
-		GUI.Label (new Rect (Screen.width*0.5f-250, 2f, 500f, GUI.skin.label.fontSize+2), tempLabel);
+		GUI.Label (new Rect (Screen.width*0.5f-250, 2f, 500f, GUI.skin.label.fontSize+2), "Cubecatcher v" + globalVars.versionNumber);
 		
 		GUI.skin = menuSkin;
 		GUI.skin.label.fontSize = 24;
 		
 		// Potato points here must be kept in step with potatoBehaviour, which adds 25.
-		string tempLabel2 = "MOVEMENT\n Move the red cube with WASD or use the arrow keys.\n\nSCORING\nPickup cubes of the currently active color (=topbar color) to score.\nBeware of differently colored cubes!\nThe smaller the cubes, the higher their worth.\n\nPotatoes count 25 points!\n\n New cubes only spawn on correct hits, although potatoes may spawn on any hit.\n\nGOAL\nTry to reach the target score within the time limit.\n Press Enter or Space to start.";
-		GUI.Label (new Rect (50f, 100f, Screen.width-100, 500f), tempLabel2);
+		GUI.Label (new Rect (50f, 100f, Screen.width-100, 500f), "MOVEMENT\n Move the red cube with WASD or use the arrow keys.\n\nSCORING\nPickup cubes of the currently active color (=topbar color) to score.\nBeware of differently colored cubes!\nThe smaller the cubes, the higher their worth.\n\nPotatoes count 25 points!\n\n New cubes only spawn on correct hits, although potatoes may spawn on any hit.\n\nGOAL\nTry to reach the target score within the time limit.\n Press Enter or Space to start.");
 		
 		
         

@@ -37,14 +37,12 @@ public class cubeBehaviour : MonoBehaviour {
 					soundBehaviour.playSound = "correct";
 					placeRandomly(rnd,1,cube1);
                    	// Smaller cubes are worth more: size 1 gives (5-1)*2 = 8, size 4 gives 2.
-                   	int tempCorrectScore = (5-sizeOfCol) * 2; 
-           			globalVars.playerScore += tempCorrectScore;
+           			globalVars.playerScore += (5-sizeOfCol) * 2;
 						globalVars.correctCubes ++;
 						
 				} else if (renderer.material.color != globalVars.activeColor){
 					soundBehaviour.playSound = "wrong";
-					int tempWrongScore = (5-sizeOfCol) * 2; 
-               		globalVars.playerScore -= tempWrongScore;
+               		globalVars.playerScore -= (5-sizeOfCol) * 2;
 					globalVars.wrongCubes++;
 				}
 				
