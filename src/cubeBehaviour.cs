@@ -28,7 +28,7 @@ public class cubeBehaviour : MonoBehaviour {
 		 	int rnd = Random.Range(0, 8);	
 			// Size is read from the rendered bounds, so it must stay in 1..4 for the score below
 			// to be positive.
-			int sizeOfCol = Mathf.FloorToInt(renderer.bounds.size.x);	
+			int cubeSize = Mathf.FloorToInt(renderer.bounds.size.x);	
 			
 			// call the sound class
                
@@ -37,12 +37,12 @@ public class cubeBehaviour : MonoBehaviour {
 					soundBehaviour.playSound = "correct";
 					placeRandomly(rnd,1,cube1);
                    	// Smaller cubes are worth more: size 1 gives (5-1)*2 = 8, size 4 gives 2.
-           			globalVars.playerScore += (5-sizeOfCol) * 2;
+           			globalVars.playerScore += (5-cubeSize) * 2;
 						globalVars.correctCubes ++;
 						
 				} else if (renderer.material.color != globalVars.activeColor){
 					soundBehaviour.playSound = "wrong";
-               		globalVars.playerScore -= (5-sizeOfCol) * 2;
+               		globalVars.playerScore -= (5-cubeSize) * 2;
 					globalVars.wrongCubes++;
 				}
 				
